@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class IapPay : PayBase
+    {
+        public class Direction
+        {
+            public const string landscape = "0";
+            public const string portrait = "1";
+            public const string landscape_op = "6";
+        }
+
+        public override void Init(string[] key)
+        {
+            jo = new AndroidJavaObject("com.iapppay.Main");
+            jo.Call("setKey", key[2], key[3]);
+            jo.Call("init", key[0], key[1], int.Parse(key[4]), key[5]);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using BelviNia.Tools;
+using UnityEngine;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class M4399Pay : PayBase
+    {
+        // 横屏是"0" 竖屏是"1"
+        public class Direction
+        {
+            public const string landscape = "0";
+            public const string portrait = "1";
+            public const string landscape_op = "8";
+            public const string portrait_op = "9";
+        }
+
+        public override void Init(string[] key)
+        {
+            jo = new AndroidJavaObject("com.m4399.pay.Main");
+            jo.Call("init", key[0], key[1], int.Parse(key[2]));
+        }
+
+        public override void Pay(string moneyAmount, string productName, string produceDesc, System.Action<bool> payCallBack)
+        {
+            mMoneyAmount = moneyAmount;
+            mProductName = productName;
+            mProduceDesc = produceDesc;
+            jo.Call("pay", moneyAmount, productName);
+            this.payCallBack = payCallBack;
+        }
+
+        public override void OnPayResult(string result)
+        {
+            base.OnPayResult(result);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using BelviNia.Tools;
+using UnityEngine;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class MeizuPay : PayBase
+    {
+        public override void Init(string[] key)
+        {
+            using (AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                jo = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            }
+            jo.Call("init", key[0], key[1], key[2]);
+            jo.Call("login");
+            jo.Call("setCallBack", "TJSDK", "OnPayResult");
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using BelviNia.Tools;
+using UnityEngine;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class MiguPay : PayBase
+    {
+        public override void Init(string[] key)
+        {
+            jo = new AndroidJavaObject("com.migu.Main");
+            jo.Call("init");
+            jo.Call("setCallBack", "TJSDK", "OnPayResult");
+        }
+
+        public override void Pay(string billingIndex, string productName, string produceDesc, System.Action<bool> payCallBack)
+        {
+            mMoneyAmount = billingIndex;
+            mProductName = productName;
+            mProduceDesc = produceDesc;
+            jo.Call("pay", 2, billingIndex);
+            this.payCallBack = payCallBack;
+        }
+
+        public override void OnExitGame()
+        {
+            jo.Call("onExitGame");
+        }
+    }
+}

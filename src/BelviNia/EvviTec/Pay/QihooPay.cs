@@ -1,0 +1,43 @@
+using UnityEngine;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class QihooPay : PayBase
+    {
+        public override void Init(string[] key)
+        {
+            using (AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                jo = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            }
+            jo.Call("setCallBack", "TJSDK", "OnPayResult");
+
+            OnLoginGame();
+        }
+
+        public override void OnLoginGame()
+        {
+            jo.Call("doSdkLogin");
+        }
+
+        public override void OnSwitchAccount()
+        {
+            jo.Call("doSdkSwitchAccount");
+        }
+
+        public override void Pay(string moneyAmount, string productName, string produceDesc, System.Action<bool> payCallBack)
+        {
+            mMoneyAmount = moneyAmount;
+            mProductName = productName;
+            mProduceDesc = produceDesc;
+
+            jo.Call("pay", ((int)(float.Parse(moneyAmount) * 100)).ToString(), productName, produceDesc);
+            this.payCallBack = payCallBack;
+        }
+
+        public override void OnExitGame()
+        {
+            jo.Call("doSdkQuit");
+        }
+    }
+}
