@@ -57,6 +57,11 @@ public class SoundManager : MonoBehaviour
 		}
 	}
 
+	public static void Play(int type)
+	{
+		SoundManager.Play(((SoundManager.SoundType)type).ToString(), 1f);
+	}
+
 	public static void PlayBGM()
 	{
 		if (SoundManager.BGMAS == null)

@@ -58,7 +58,7 @@ public class SuccessCtrl : SceneCtrl
 
     public override void OpenScene()
     {
-        AudioManager.Play(0);
+        SoundManager.Play(0);
         CG.DOKill();
         CG.alpha = 0;
         gameObject.SetActive(true);
@@ -70,7 +70,7 @@ public class SuccessCtrl : SceneCtrl
 
     void OnEnable()
     {
-        AudioManager.Play(7);
+        SoundManager.Play(7);
         GameCtrl.bo_start = false;
         GameCtrl.Bo_EasyGroup = false;
         // Vegas games skip the time bonus, the statistics refresh and the record check entirely.
@@ -208,7 +208,7 @@ public class SuccessCtrl : SceneCtrl
     /// </summary>
     public void Close()
     {
-        AudioManager.Play(6);
+        SoundManager.Play(6);
         TJGA.Event("OK");
         SceneManager.instance.CloseScene(SceneManager.SceneName.Success);
 

@@ -202,7 +202,7 @@ public class ThemeCtrl : SceneCtrl
     /// </summary>
     public override void OpenScene()
     {
-        AudioManager.Play(0);
+        SoundManager.Play(0);
         CG.DOKill();
         CG.alpha = 0;
         gameObject.SetActive(true);
@@ -230,7 +230,7 @@ public class ThemeCtrl : SceneCtrl
     /// </summary>
     public void Close()
     {
-        AudioManager.Play(6);
+        SoundManager.Play(6);
         SceneManager.instance.CloseScene(SceneManager.SceneName.Theme);
     }
     /// <summary>
@@ -262,6 +262,23 @@ public class ThemeCtrl : SceneCtrl
         TargetPage = 0;
         PageObj[TargetPage].SetActive(ison);
 
+    }
+
+    /// <summary>
+    /// 选择主题：只能选已拥有的主题（主题1为初始主题）
+    /// </summary>
+    public void ChooseTheme(int id)
+    {
+        if (id != 1 && !PlayerPrefs.HasKey("OwnTheme" + id))
+        {
+            return;
+        }
+        CurrentThemeID = id;
+        choose.position = chooseArray[id - 1].position;
+        if (CheckTheme != null)
+        {
+            CheckTheme();
+        }
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ public class TipCtrl : SceneCtrl
     /// </summary>
     public void Sure()
     {
-        AudioManager.Play(6);
+        SoundManager.Play(6);
         SceneManager.instance.CloseScene(SceneManager.SceneName.Tip);
     }
 }
