@@ -76,10 +76,10 @@ public class SuccessCtrl : SceneCtrl
         // Vegas games skip the time bonus, the statistics refresh and the record check entirely.
         if (!SetCtrl.VegasMode)
         {
-            if (SetCtrl.TimeMode)
+            if (SetCtrl.TimeMode && (int)GameCtrl.GameTime > 0)
             {
                 // Time bonus is 700000 divided by whole seconds played, e.g. 140 s adds 5000; a
-                // game under one second truncates to 0 and throws DivideByZeroException.
+                // game under one second gets none.
                 GameCtrl.Score += 700000 / (int)GameCtrl.GameTime;
             }
 
@@ -161,8 +161,8 @@ public class SuccessCtrl : SceneCtrl
 		//获得的分值动态动画
         GoldTran.DOScale(Vector3.one * 1.2f, 0.13f).ChangeStartValue(Vector3.one, -1).SetLoops(2, LoopType.Yoyo).SetDelay(0.5f);
 
-        // This block runs after the counter checks above and overrides them: Btns[1] ends up shown
-        // whenever ads are on and NoAdv is off, regardless of the daily counters.
+        // The counter checks above decide the ad buttons; NoAdv still hides the double button, and
+        // with ads closed neither ad button shows.
         if (TJCfg.adOpen)
         {
             if (GameManager.IsGame())
@@ -170,15 +170,13 @@ public class SuccessCtrl : SceneCtrl
                 rateGo.SetActive(true);
             }
 
-            Btns[1].SetActive(!SetCtrl.NoAdv);
+            Btns[1].SetActive(Btns[1].activeSelf && !SetCtrl.NoAdv);
         }
         else
         {
             Btns[1].SetActive(false);
+            Btns[2].SetActive(false);
         }
-
-        // Btns[2] is always hidden by the end of OnEnable, even when the daily branch enabled it.
-        Btns[2].SetActive(false);
     }
 
     /// <summary>
