@@ -20,7 +20,14 @@ public class Program
         {
             if (line.Trim() != "")
             {
-                Handle(line);
+                try
+                {
+                    Handle(line);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.Message);
+                }
                 Console.WriteLine(Scene.Screen());
             }
             line = Console.ReadLine();

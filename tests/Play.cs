@@ -29,9 +29,9 @@ public static class Play
     /// </summary>
     public static void Load()
     {
+        Scene.Load();
         log = new StringWriter();
         Console.SetOut(log);
-        Scene.Load();
         Engine.Frame(null);
     }
 
