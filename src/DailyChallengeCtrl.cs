@@ -117,20 +117,25 @@ public class DailyChallengeCtrl : SceneCtrl
         }
     }
 
+    static string MedalKey(int _id)
+    {
+        return "Medal" + _id + "_" + ChallengeYear + ChallengeMonth + ChallengeDay;
+    }
+
     static bool GetMedal(int _id)
     {
-        return PlayerPrefs.GetInt("Medal" + _id + "_" + ChallengeYear + ChallengeMonth + ChallengeDay, 0) == 1;
+        return PlayerPrefs.GetInt(MedalKey(_id), 0) == 1;
     }
 
     static void SetMedal(int _id, bool _get)
     {
         if (_get)
         {
-            PlayerPrefs.SetInt("Medal" + _id + "_" + ChallengeYear + ChallengeMonth + ChallengeDay, 1);
+            PlayerPrefs.SetInt(MedalKey(_id), 1);
         }
         else
         {
-            PlayerPrefs.SetInt("Medal" + _id + "_" + ChallengeYear + ChallengeMonth + ChallengeDay, 0);
+            PlayerPrefs.SetInt(MedalKey(_id), 0);
         }
     }
 
