@@ -83,12 +83,12 @@ public class GameAddSet : MonoBehaviour
 				if (param2.product == null)
 				{
 					Debug.Log("item.product == null");
-					return;
+					continue;
 				}
 				if (param2.product.name == null)
 				{
 					Debug.Log("item.product.name == null");
-					return;
+					continue;
 				}
 				if (param2.product.name.Equals("500金币"))
 				{

@@ -14,7 +14,10 @@ public class SoundManager : MonoBehaviour
 		SoundManager.AS = base.gameObject.AddComponent<AudioSource>();
 		SoundManager.hitAS = base.gameObject.AddComponent<AudioSource>();
 		SoundManager.hitAS.volume = 0.45f;
-		SoundManager.SoundValue = 10;
+		if (!PlayerPrefs.HasKey("SoundValue"))
+		{
+			SoundManager.SoundValue = 10;
+		}
 		for (int i = 0; i < this.sounds.Length; i++)
 		{
 			SoundManager.Sounds[this.keys[i]] = this.sounds[i];
@@ -84,7 +87,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if (SoundManager.BGMAS != null)
 		{
-			if (SoundManager.SoundState && SoundManager.SoundValue > 0)
+			if (SoundManager.MusicState && SoundManager.SoundState && SoundManager.SoundValue > 0)
 			{
 				SoundManager.BGMAS.volume = (float)SoundManager.SoundValue / 10f * 0.8f;
 			}

@@ -212,6 +212,8 @@ public class GameTests
     [Fact]
     public void UnconsumedOrdersAreGrantedAndConsumedAtStart()
     {
+        TJIap.Param lost = new TJIap.Param();
+        TJIap.unconsumed.Add(lost);
         TJIap.Param gold = new TJIap.Param();
         gold.product = new TJ.DM.Product("500金币");
         TJIap.Param props = new TJIap.Param();
@@ -223,7 +225,8 @@ public class GameTests
         Assert.Equal(12, ChampionshipCtrl.PropNum);
         Assert.Equal(12, GameManager.ChangeCardsNum);
         Assert.True(SetCtrl.NoAdv);
-        Assert.Empty(TJIap.unconsumed);
+        Assert.Same(lost, Assert.Single(TJIap.unconsumed));
+        TJIap.unconsumed.Clear();
     }
 
     [Fact]
@@ -309,6 +312,9 @@ public class GameTests
     {
         Play.Start();
         Assert.Contains("plays BGM (volume 1, loop True)", Play.Logged());
+        AudioSource bgm = (AudioSource)typeof(SoundManager).GetField("BGMAS", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        SoundManager.MusicState = false;
+        Assert.Equal(0f, bgm.volume);
         SoundManager.SoundValue = 5;
         Play.Do("open Success");
         Assert.Contains("plays gong (volume 0.5", Play.Logged());
