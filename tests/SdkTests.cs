@@ -74,6 +74,20 @@ public class SdkTests
         Assert.Matches("TJSDK: paid 6(.00)? for 500金币", Play.Logged());
     }
 
+    [Theory]
+    [InlineData(typeof(QihooPay))]
+    [InlineData(typeof(ZhuoyiPay))]
+    [InlineData(typeof(OppoPay))]
+    [InlineData(typeof(SamsungPay))]
+    public void ChannelPayInCentsKeepsEveryCent(Type channel)
+    {
+        Play.Start();
+        PayBase pay = (PayBase)Activator.CreateInstance(channel);
+        pay.Init(new string[] { "1", "2", "3", "4", "5", "6", "7" });
+        pay.Pay("1.05", "500金币", "金币", null);
+        Assert.Contains(".pay(105, 500金币", Play.Logged());
+    }
+
     [Fact]
     public void ChannelLoginSwitchExitAndHuaweiRestore()
     {

@@ -27,7 +27,7 @@ namespace BelviNia.EvviTec.Pay
             mProductName = productName;
             mProduceDesc = produceDesc;
 
-            jo.Call("pay", ((int)(float.Parse(moneyAmount) * 100)).ToString(), productName);
+            jo.Call("pay", Mathf.RoundToInt(float.Parse(moneyAmount) * 100).ToString(), productName);
             this.payCallBack = payCallBack;
         }
 

@@ -53,7 +53,7 @@ namespace BelviNia.EvviTec.Pay
             mProductName = productName;
             mProduceDesc = produceDesc;
 
-            jo.Call("pay", ((int)(float.Parse(moneyAmount) * 100)).ToString(), productName, produceDesc);
+            jo.Call("pay", Mathf.RoundToInt(float.Parse(moneyAmount) * 100).ToString(), productName, produceDesc);
             this.payCallBack = payCallBack;
         }
     }
