@@ -94,11 +94,11 @@ public class DailyChallengeCtrl : SceneCtrl
     {
         get
         {
-            return PlayerPrefs.GetInt("Medal" + ChallengeYear + ChallengeMonth + ChallengeDay, 0);
+            return PlayerPrefs.GetInt("Medal" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay, 0);
         }
         set
         {
-            PlayerPrefs.SetInt("Medal" + ChallengeYear + ChallengeMonth + ChallengeDay, value);
+            PlayerPrefs.SetInt("Medal" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay, value);
         }
     }
 
@@ -119,7 +119,7 @@ public class DailyChallengeCtrl : SceneCtrl
 
     static string MedalKey(int _id)
     {
-        return "Medal" + _id + "_" + ChallengeYear + ChallengeMonth + ChallengeDay;
+        return "Medal" + _id + "_" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay;
     }
 
     static bool GetMedal(int _id)

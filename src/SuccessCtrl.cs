@@ -98,12 +98,11 @@ public class SuccessCtrl : SceneCtrl
                 case 2: DailyChallengeCtrl.Medal2 = true; break;
                 case 3: DailyChallengeCtrl.Medal3 = true; break;
             }
-            TJGA.FinishLevel("Level_Daily_challenge" + DailyChallengeCtrl.Bo_Daily);
+            TJGA.FinishLevel("Level_Daily_challenge" + DailyChallengeCtrl.ChallengeID);
             TJGA.Event("finish_Daily_challenge" + DailyChallengeCtrl.ChallengeID);
 
-            // Medal count comes from the stored per-day key plus one; the key has no separators,
-            // so year, month and day digits run together.
-            DailyChallengeCtrl.MedalCount = PlayerPrefs.GetInt("Medal" + DailyChallengeCtrl.ChallengeYear + DailyChallengeCtrl.ChallengeMonth + DailyChallengeCtrl.ChallengeDay, 0) + 1;
+            // Medal count comes from the stored per-day key plus one.
+            DailyChallengeCtrl.MedalCount = PlayerPrefs.GetInt("Medal" + DailyChallengeCtrl.ChallengeYear + "_" + DailyChallengeCtrl.ChallengeMonth + "_" + DailyChallengeCtrl.ChallengeDay, 0) + 1;
             // The total only rises on exactly the third medal, so reaching 3 more than once for
             // the same day counts again.
             if (DailyChallengeCtrl.MedalCount == 3)
