@@ -48,6 +48,14 @@ public class DailyChallengeCtrl : SceneCtrl
         }
     }
 
+    static string ChallengeDate
+    {
+        get
+        {
+            return ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay;
+        }
+    }
+
     /// <summary>
     /// 当天三个挑战的奖牌
     /// </summary>
@@ -94,11 +102,11 @@ public class DailyChallengeCtrl : SceneCtrl
     {
         get
         {
-            return PlayerPrefs.GetInt("Medal" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay, 0);
+            return PlayerPrefs.GetInt("Medal" + ChallengeDate, 0);
         }
         set
         {
-            PlayerPrefs.SetInt("Medal" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay, value);
+            PlayerPrefs.SetInt("Medal" + ChallengeDate, value);
         }
     }
 
@@ -119,7 +127,7 @@ public class DailyChallengeCtrl : SceneCtrl
 
     static string MedalKey(int _id)
     {
-        return "Medal" + _id + "_" + ChallengeYear + "_" + ChallengeMonth + "_" + ChallengeDay;
+        return "Medal" + _id + "_" + ChallengeDate;
     }
 
     static bool GetMedal(int _id)
