@@ -62,7 +62,6 @@ public class GameAddSet : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		if (GameAddSet.tjmini == 0)
 		{
-			int index = UnityEngine.Random.Range(1, 10);
 			TJAds.Param param = new TJAds.Param();
 			param.cbi.Add(TJ.DevKit.EventType.曝光, delegate
 			{
@@ -78,31 +77,31 @@ public class GameAddSet : MonoBehaviour
 		TJIap.Param param = new TJIap.Param();
 		param.cbi.Add<List<TJIap.Param>>(TJ.DevKit.EventType.结束, delegate (List<TJIap.Param> list)
 		{
-			foreach (TJIap.Param param2 in list)
+			foreach (TJIap.Param item in list)
 			{
-				if (param2.product == null)
+				if (item.product == null)
 				{
 					Debug.Log("item.product == null");
 					continue;
 				}
-				if (param2.product.name == null)
+				if (item.product.name == null)
 				{
 					Debug.Log("item.product.name == null");
 					continue;
 				}
-				if (param2.product.name.Equals("500金币"))
+				if (item.product.name.Equals("500金币"))
 				{
 					TJGA.Event("gold_500");
 					ChampionshipCtrl.Gold += 500;
 					TJTools.Instance.ShowToast("恭喜获得500金币");
 				}
-				if (param2.product.name.Equals("250金币"))
+				if (item.product.name.Equals("250金币"))
 				{
 					TJGA.Event("gold_250");
 					ChampionshipCtrl.Gold += 250;
 					TJTools.Instance.ShowToast("恭喜获得250金币");
 				}
-				if (param2.product.name.Equals("1000金币"))
+				if (item.product.name.Equals("1000金币"))
 				{
 					SetCtrl.NoAdv = true;
 					TJAds.RemoveBanner();
@@ -113,7 +112,7 @@ public class GameAddSet : MonoBehaviour
 					SceneManager.instance.OpenScene(SceneManager.SceneName.Tip);
 					TJTools.Instance.ShowToast("恭喜获得1000金币");
 				}
-				if (param2.product.name.Equals("特惠礼包"))
+				if (item.product.name.Equals("特惠礼包"))
 				{
 					ChampionshipCtrl.Gold += 200;
 					ChampionshipCtrl.PropNum += 5;
@@ -121,7 +120,7 @@ public class GameAddSet : MonoBehaviour
 					TJTools.Instance.ShowToast("恭喜获得200金币\n5个魔法棒\n5个洗牌道具");
 					TJGA.Event("Special_package");
 				}
-				if (param2.product.name.Equals("道具礼包"))
+				if (item.product.name.Equals("道具礼包"))
 				{
 					SetCtrl.NoAdv = true;
 					TJAds.RemoveBanner();
@@ -132,7 +131,7 @@ public class GameAddSet : MonoBehaviour
 					TJTools.Instance.ShowToast("12个魔法棒\n12个洗牌道具");
 					TJGA.Event("Item_Package");
 				}
-				if (param2.product.name.Equals("去除广告礼包"))
+				if (item.product.name.Equals("去除广告礼包"))
 				{
 					SetCtrl.NoAdv = true;
 					TJAds.RemoveBanner();
@@ -143,18 +142,17 @@ public class GameAddSet : MonoBehaviour
 					TJTools.Instance.ShowToast("恭喜获得1000金币\n您已去除广告");
 					TJGA.Event("NoAdspackage");
 				}
-				if (param2.product.name.Equals("解锁所有主题"))
+				if (item.product.name.Equals("解锁所有主题"))
 				{
 					SetCtrl.NoAdv = true;
 					TJAds.RemoveBanner();
 					TJSDKBase.Instance.RemoveAd();
 					TJAds.freeAd = false;
 					PlayerPrefs.SetInt("UnlockAllTheme", 0);
-					int ownThemeCount = ThemeCtrl.OwnThemeCount;
 					for (int i = 2; i <= ThemeCtrl.ThemeCount; i++)
 					{
 						PlayerPrefs.SetInt("OwnTheme" + i, 0);
-						if (i <= 4)
+						if (i <= ThemeCtrl.FrontCount)
 						{
 							PlayerPrefs.SetInt("OwnFront" + i, 0);
 							PlayerPrefs.SetInt("OwnBack" + i, 0);
@@ -162,25 +160,25 @@ public class GameAddSet : MonoBehaviour
 					}
 					if (SceneManager.SceneList.Contains(SceneManager.SceneName.Theme))
 					{
-						SceneManager.instance.Scenes[14].gameObject.SetActive(false);
-						SceneManager.instance.Scenes[14].gameObject.SetActive(true);
+						SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(false);
+						SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(true);
 					}
 					else if (SceneManager.SceneList.Contains(SceneManager.SceneName.DefineTheme))
 					{
-						SceneManager.instance.Scenes[15].gameObject.SetActive(false);
-						SceneManager.instance.Scenes[15].gameObject.SetActive(true);
+						SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(false);
+						SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(true);
 					}
 					TJGA.Event("Unclock");
 					TJTools.Instance.ShowToast("恭喜您解锁了所有主题");
 				}
-				if (param2.product.name.Equals("去除广告"))
+				if (item.product.name.Equals("去除广告"))
 				{
 					SetCtrl.NoAdv = true;
 					TJAds.freeAd = false;
 					TJAds.RemoveBanner();
 					TJSDKBase.Instance.RemoveAd();
 				}
-				TJIap.Consume(param2);
+				TJIap.Consume(item);
 			}
 		});
 		TJIap.QueryAll(param);
@@ -191,6 +189,4 @@ public class GameAddSet : MonoBehaviour
 	public bool isInit;
 
 	public static GameAddSet instance = null;
-
-	private static Action<List<TJIap.Param>> ga;
 }

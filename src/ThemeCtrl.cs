@@ -298,11 +298,11 @@ public class ThemeCtrl : SceneCtrl
 
             PlayerPrefs.SetInt("UnlockAllTheme", 0);
             // Starts at 2 because theme 1 is the default; fronts and backs are unlocked only up to
-            // 4, matching FrontCount.
+            // FrontCount.
             for (int i = 2; i <= ThemeCount; i++)
             {
                 PlayerPrefs.SetInt("OwnTheme" + i, 0);
-                if (i <= 4)
+                if (i <= FrontCount)
                 {
                     PlayerPrefs.SetInt("OwnFront" + i, 0);
                     PlayerPrefs.SetInt("OwnBack" + i, 0);
@@ -311,15 +311,14 @@ public class ThemeCtrl : SceneCtrl
             if (SceneManager.SceneList.Contains(SceneManager.SceneName.Theme))
             {
                 // Toggling the active scene off and on re-runs its OnEnable so the list refreshes
-                // with the new ownership; indices 14 and 15 must match the Theme and DefineTheme
-                // entries.
-                SceneManager.instance.Scenes[14].gameObject.SetActive(false);
-                SceneManager.instance.Scenes[14].gameObject.SetActive(true);
+                // with the new ownership.
+                SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(false);
+                SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(true);
             }
             else if (SceneManager.SceneList.Contains(SceneManager.SceneName.DefineTheme))
             {
-                SceneManager.instance.Scenes[15].gameObject.SetActive(false);
-                SceneManager.instance.Scenes[15].gameObject.SetActive(true);
+                SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(false);
+                SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(true);
             }
             TJGA.Event("Unclock");
             SceneManager.instance.OpenScene(SceneManager.SceneName.Tip);

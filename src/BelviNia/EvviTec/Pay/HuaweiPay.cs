@@ -107,11 +107,10 @@ namespace BelviNia.EvviTec.Pay
                     TJSDKBase.Instance.RemoveAd();
                     TJAds.freeAd = false;
                     PlayerPrefs.SetInt("UnlockAllTheme", 0);
-                    int temp = ThemeCtrl.OwnThemeCount;
                     for (int i = 2; i <= ThemeCtrl.ThemeCount; i++)
                     {
                         PlayerPrefs.SetInt("OwnTheme" + i, 0);
-                        if (i <= 4)
+                        if (i <= ThemeCtrl.FrontCount)
                         {
                             PlayerPrefs.SetInt("OwnFront" + i, 0);
                             PlayerPrefs.SetInt("OwnBack" + i, 0);
@@ -120,13 +119,13 @@ namespace BelviNia.EvviTec.Pay
 
                     if (SceneManager.SceneList.Contains(SceneManager.SceneName.Theme))
                     {
-                        SceneManager.instance.Scenes[14].gameObject.SetActive(false);
-                        SceneManager.instance.Scenes[14].gameObject.SetActive(true);
+                        SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(false);
+                        SceneManager.instance.Scenes[(int)SceneManager.SceneName.Theme].gameObject.SetActive(true);
                     }
                     else if (SceneManager.SceneList.Contains(SceneManager.SceneName.DefineTheme))
                     {
-                        SceneManager.instance.Scenes[15].gameObject.SetActive(false);
-                        SceneManager.instance.Scenes[15].gameObject.SetActive(true);
+                        SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(false);
+                        SceneManager.instance.Scenes[(int)SceneManager.SceneName.DefineTheme].gameObject.SetActive(true);
                     }
                     jo.Call("removeCacheRequestId", results[2]);
                 }
