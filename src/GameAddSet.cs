@@ -31,7 +31,6 @@ public class GameAddSet : MonoBehaviour
 		ChampionshipCtrl.Gold += 500;
 		ChampionshipCtrl.PropNum += 10;
 		PlayerPrefs.SetInt("RateState", 2);
-		yield break;
 	}
 
 	private void Start()
@@ -49,7 +48,6 @@ public class GameAddSet : MonoBehaviour
 			base.StartCoroutine("ShowTjap");
 		});
 		TJAds.ShowNormal(param);
-		yield break;
 	}
 
 	public void CloseTj()
@@ -69,7 +67,6 @@ public class GameAddSet : MonoBehaviour
 			});
 			TJAds.ShowNormal(param);
 		}
-		yield break;
 	}
 
 	private void CheckLoseOrder()

@@ -22,57 +22,56 @@ public class GiftPackageCtrl : MonoBehaviour
 
 	public void CheckPassword()
 	{
-		string text = this.inputField.text;
-		if (!text.Contains("AHXDZJL") && !text.Contains("RHvschainA") && !text.Contains("RHvschainB"))
+		string code = this.inputField.text;
+		if (!code.Contains("AHXDZJL") && !code.Contains("RHvschainA") && !code.Contains("RHvschainB"))
 		{
-			base.StartCoroutine(this.PromitText("兑换码错误！"));
+			base.StartCoroutine(this.ShowPrompt("兑换码错误！"));
 			return;
 		}
 		string key;
-		string text2;
-		if (text.Contains("AHXDZJL"))
+		string numberText;
+		if (code.Contains("AHXDZJL"))
 		{
 			key = "1";
-			text2 = text.Replace("AHXDZJL", string.Empty);
+			numberText = code.Replace("AHXDZJL", string.Empty);
 		}
-		else if (text.Contains("RHvschainA"))
+		else if (code.Contains("RHvschainA"))
 		{
 			key = "2";
-			text2 = text.Replace("RHvschainA", string.Empty);
+			numberText = code.Replace("RHvschainA", string.Empty);
 		}
-		else if (text.Contains("RHvschainB"))
+		else if (code.Contains("RHvschainB"))
 		{
 			key = "3";
-			text2 = text.Replace("RHvschainB", string.Empty);
+			numberText = code.Replace("RHvschainB", string.Empty);
 		}
 		else
 		{
 			key = string.Empty;
-			text2 = string.Empty;
+			numberText = string.Empty;
 		}
 		int num;
 		try
 		{
-			num = int.Parse(text2);
+			num = int.Parse(numberText);
 		}
 		catch (Exception ex)
 		{
-			base.StartCoroutine(this.PromitText("兑换码错误！"));
+			base.StartCoroutine(this.ShowPrompt("兑换码错误！"));
 			Debug.Log("兑换码数字错误" + ex);
 			return;
 		}
 		if (num >= 1 && num <= 5000)
 		{
-			string text3 = key;
-			if (text3 != null)
+			if (key != null)
 			{
-				if (!(text3 == "1"))
+				if (key != "1")
 				{
-					if (!(text3 == "2"))
+					if (key != "2")
 					{
-						if (!(text3 == "3"))
+						if (key != "3")
 						{
-							base.StartCoroutine(this.PromitText("兑换码错误！"));
+							base.StartCoroutine(this.ShowPrompt("兑换码错误！"));
 						}
 						else if (!GameManager.IsGiftPackage(key + "1"))
 						{
@@ -112,15 +111,14 @@ public class GiftPackageCtrl : MonoBehaviour
 			}
 			return;
 		}
-		base.StartCoroutine(this.PromitText("兑换码错误！"));
+		base.StartCoroutine(this.ShowPrompt("兑换码错误！"));
 	}
 
-	private IEnumerator PromitText(string str)
+	private IEnumerator ShowPrompt(string str)
 	{
 		this.promptText.text = str;
 		yield return new WaitForSeconds(1f);
 		this.promptText.text = "请在下方输入兑换码";
-		yield break;
 	}
 
 	private IEnumerator ShowInfo(string str)
@@ -128,7 +126,6 @@ public class GiftPackageCtrl : MonoBehaviour
 		this.infiText.text = str;
 		yield return new WaitForSeconds(2f);
 		this.infiText.text = "请在下方输入兑换码";
-		yield break;
 	}
 
 	public void CLosePanel()
