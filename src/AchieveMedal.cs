@@ -9,8 +9,8 @@ public class AchieveMedal : MonoBehaviour
 	{
 		DailyChallengeCtrl.bo_getMedal = false;
 		this.Medal.gameObject.SetActive(true);
-		this.v = (float)(DailyChallengeCtrl.MedalCount - 1) / 3f;
-		this.Progress.fillAmount = this.v;
+		this.progressValue = (DailyChallengeCtrl.MedalCount - 1) / 3f;
+		this.Progress.fillAmount = this.progressValue;
 		this.Black.color = new Color32(0, 0, 0, 100);
 		this.Medal.transform.localScale = Vector3.zero;
 		this.Medal.transform.localPosition = new Vector3(0f, 143f, 0f);
@@ -21,12 +21,12 @@ public class AchieveMedal : MonoBehaviour
 		{
 			this.Medal.gameObject.SetActive(false);
 			this.MedalIcon.transform.DOScale(Vector3.one, 0.2f).ChangeStartValue(Vector3.one * 0.8f, -1f).SetEase(Ease.OutBack);
-			DOTween.To(() => this.v, delegate (float x)
+			DOTween.To(() => this.progressValue, delegate (float x)
 			{
-				this.v = x;
-			}, (float)DailyChallengeCtrl.MedalCount / 3f, 1f).OnUpdate(delegate
+				this.progressValue = x;
+			}, DailyChallengeCtrl.MedalCount / 3f, 1f).OnUpdate(delegate
 			{
-				this.Progress.fillAmount = this.v;
+				this.Progress.fillAmount = this.progressValue;
 			}).OnComplete(delegate
 			{
 				base.gameObject.SetActive(false);
@@ -53,5 +53,5 @@ public class AchieveMedal : MonoBehaviour
 
 	public Transform target;
 
-	private float v;
+	private float progressValue;
 }

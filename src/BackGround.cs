@@ -11,12 +11,12 @@ public class BackGround : MonoBehaviour
 
 	private void OnEnable()
 	{
-		ThemeCtrl.CheckTheme = (Action)Delegate.Combine(ThemeCtrl.CheckTheme, new Action(this.CheckTheme));
+		ThemeCtrl.CheckTheme += this.CheckTheme;
 	}
 
 	private void OnDisable()
 	{
-		ThemeCtrl.CheckTheme = (Action)Delegate.Remove(ThemeCtrl.CheckTheme, new Action(this.CheckTheme));
+		ThemeCtrl.CheckTheme -= this.CheckTheme;
 	}
 
 	private void CheckTheme()

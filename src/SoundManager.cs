@@ -46,14 +46,14 @@ public class SoundManager : MonoBehaviour
 		{
 			if (key == string.Empty)
 			{
-				SoundManager.hitAS.volume = (float)SoundManager.SoundValue / 10f;
+				SoundManager.hitAS.volume = SoundManager.SoundValue / 10f;
 				SoundManager.hitAS.pitch = pitch;
 				SoundManager.hitAS.clip = SoundManager.Load(key);
 				SoundManager.hitAS.Play();
 			}
 			else
 			{
-				SoundManager.AS.volume = (float)SoundManager.SoundValue / 10f;
+				SoundManager.AS.volume = SoundManager.SoundValue / 10f;
 				SoundManager.AS.pitch = pitch;
 				SoundManager.AS.PlayOneShot(SoundManager.Load(key));
 			}
@@ -89,7 +89,7 @@ public class SoundManager : MonoBehaviour
 		{
 			if (SoundManager.MusicState && SoundManager.SoundState && SoundManager.SoundValue > 0)
 			{
-				SoundManager.BGMAS.volume = (float)SoundManager.SoundValue / 10f * 0.8f;
+				SoundManager.BGMAS.volume = SoundManager.SoundValue / 10f * 0.8f;
 			}
 			else
 			{
