@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 14 and 18, each played through the scene as a player clicks.
+/// The game's screens and rules, each played through the scene as a player clicks.
 /// </summary>
 public class GameTests
 {

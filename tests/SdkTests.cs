@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 to 17, called as the SDK and the game call them.
+/// The registries, channel payments and iOS bridges, called as the SDK and the game call them.
 /// </summary>
 public class SdkTests
 {
