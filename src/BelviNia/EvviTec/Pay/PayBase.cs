@@ -6,7 +6,7 @@ namespace BelviNia.EvviTec.Pay
 {
     public class PayBase : TJLogger
     {
-        // java中ndroidJavaObject对象
+        // java中AndroidJavaObject对象
         protected AndroidJavaObject jo;
         protected System.Action<bool> payCallBack;
 
