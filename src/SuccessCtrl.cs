@@ -101,8 +101,8 @@ public class SuccessCtrl : SceneCtrl
             TJGA.FinishLevel("Level_Daily_challenge" + DailyChallengeCtrl.ChallengeID);
             TJGA.Event("finish_Daily_challenge" + DailyChallengeCtrl.ChallengeID);
 
-            // Medal count comes from the stored per-day key plus one.
-            DailyChallengeCtrl.MedalCount = PlayerPrefs.GetInt("Medal" + DailyChallengeCtrl.ChallengeYear + "_" + DailyChallengeCtrl.ChallengeMonth + "_" + DailyChallengeCtrl.ChallengeDay, 0) + 1;
+            // The day's medal count, saved per challenge day, rises by one.
+            DailyChallengeCtrl.MedalCount++;
             // The total only rises on exactly the third medal, so reaching 3 more than once for
             // the same day counts again.
             if (DailyChallengeCtrl.MedalCount == 3)
